@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class enemybullet : MonoBehaviour
+{
+
+    public void findPlayer()
+    {
+       
+    }
+}
