@@ -83,7 +83,10 @@ public class GameTests
         Assert.True(lobby.ConnectPanel.activeSelf);
         Assert.True(lobby.ConnectPanel.transform.GetChild(1).gameObject.activeSelf);
         Loop.Frame();
-        Assert.Equal("1/15", lobby.howInRoom.text);
+        Assert.Equal("1/4", lobby.howInRoom.text);
+        PhotonNetwork.CurrentRoom.Players.AddRange(new[] { new Player(), new Player(), new Player() });
+        Loop.Frame();
+        Assert.NotNull(GameObject.Find("gamemanager"));
     }
 
     [Fact]
@@ -95,13 +98,18 @@ public class GameTests
         lobby.StartTogether();
         Loop.Frame();
         Assert.Null(GameObject.Find("gamemanager"));
-        Assert.Equal("2/15", lobby.howInRoom.text);
+        Assert.Equal("2/4", lobby.howInRoom.text);
 
         Game.Press(KeyCode.Escape);
         Assert.False(PhotonNetwork.IsConnected);
         Assert.False(lobby.ConnectPanel.activeSelf);
         Assert.True(lobby.DisconnectPanel.activeSelf);
         Game.Press(KeyCode.Escape);
+        Assert.True(lobby.DisconnectPanel.activeSelf);
+
+        lobby.Connect();
+        PhotonNetwork.Disconnect();
+        Loop.Frame();
         Assert.True(lobby.DisconnectPanel.activeSelf);
     }
 
@@ -169,6 +177,11 @@ public class GameTests
         Assert.Equal(0, copy.GetComponent<Rigidbody2D>().velocity.x);
         copy.GetComponent<PhotonView>().RPC("ImAlive", RpcTarget.AllBuffered, new Vector3(5, 1, 0));
         Assert.Equal((5f, 1f), (copy.transform.position.x, copy.transform.position.y));
+        PhotonNetwork.CurrentRoom.Rpcs.Clear();
+        Loop.Run(2f);
+        var alive = PhotonNetwork.CurrentRoom.Rpcs.Where(rpc => rpc.method == "ImAlive").ToList();
+        Assert.Equal(2, alive.Count);
+        Assert.All(alive, rpc => Assert.Equal((player, RpcTarget.All), (rpc.view.gameObject, rpc.target)));
     }
 
     // Two jumps, a third only after landing.

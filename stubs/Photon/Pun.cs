@@ -68,7 +68,7 @@ namespace Photon.Pun
         }
     }
 
-    public enum RpcTarget { AllBuffered }
+    public enum RpcTarget { All, AllBuffered }
 
     public class PunRPC : System.Attribute { }
 
@@ -79,6 +79,7 @@ namespace Photon.Pun
 
         public void RPC(string methodName, RpcTarget target, params object[] parameters)
         {
+            PhotonNetwork.CurrentRoom?.Rpcs.Add((this, methodName, target));
             foreach (var behaviour in gameObject.GetComponents<MonoBehaviour>())
                 if (behaviour.Method(methodName)?.IsDefined(typeof(PunRPC), false) == true) behaviour.Call(methodName, parameters);
         }

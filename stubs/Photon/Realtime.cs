@@ -1,5 +1,6 @@
 // Plain stand-in for Photon Realtime (Photon.Realtime): players, rooms and their options, as the stand-in server keeps them.
 using System.Collections.Generic;
+using Photon.Pun;
 
 namespace Photon.Realtime
 {
@@ -15,6 +16,8 @@ namespace Photon.Realtime
         public Player MasterClient;
         public List<Player> Players = new();
         public int PlayerCount => Players.Count;
+        // Each RPC sent to the server in this room, with its target.
+        public List<(PhotonView view, string method, RpcTarget target)> Rpcs = new();
     }
 
     public class RoomOptions

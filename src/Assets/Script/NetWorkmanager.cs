@@ -54,19 +54,23 @@ public class NetWorkmanager : MonoBehaviourPunCallbacks
 
         }
         
-        if (inroom && PhotonNetwork.CurrentRoom.PlayerCount == 15)
+        if (inroom && PhotonNetwork.CurrentRoom.PlayerCount == PhotonNetwork.CurrentRoom.MaxPlayers)
         {
             PhotonNetwork.LoadLevel("Main");
         }
         if (inroom)
         {
-            howInRoom.text = PhotonNetwork.CurrentRoom.PlayerCount.ToString() + "/15";
+            howInRoom.text = PhotonNetwork.CurrentRoom.PlayerCount.ToString() + "/" + PhotonNetwork.CurrentRoom.MaxPlayers;
         }
         
             
     }
 
-    public override void OnDisconnected(DisconnectCause cause) => DisconnectPanel.SetActive(true);
+    public override void OnDisconnected(DisconnectCause cause)
+    {
+        DisconnectPanel.SetActive(true);
+        inroom = false;
+    }
 
     public void StartTogether()
     {

@@ -249,9 +249,9 @@ public class bluegaycontroller : MonoBehaviourPunCallbacks
         while (true)
         {
         yield return new WaitForSeconds(1f);
-        if (health > 0)
+        if (health > 0 && photonView.IsMine)
         {
-        photonView.RPC("ImAlive", RpcTarget.AllBuffered, gameObject.transform.position);
+        photonView.RPC("ImAlive", RpcTarget.All, gameObject.transform.position);
         }
         }
     }
