@@ -13,8 +13,8 @@ public class NetWorkmanager : MonoBehaviourPunCallbacks
     public Text howInRoom;
     private void Awake()
     {
-        PhotonNetwork.SendRate = (60);
-        PhotonNetwork.SerializationRate = (30);
+        PhotonNetwork.SendRate = 60;
+        PhotonNetwork.SerializationRate = 30;
     }
     
     private void Start()

@@ -363,7 +363,7 @@ public class bluegaycontroller : MonoBehaviourPunCallbacks
 
             Dash(move);
 
-            if (Input.GetKey((KeyCode.W)))
+            if (Input.GetKey(KeyCode.W))
             {
                 ani.SetBool("up", true);
                 if (forward == false)
@@ -383,7 +383,7 @@ public class bluegaycontroller : MonoBehaviourPunCallbacks
                 }
             }
 
-            if (Input.GetKeyUp((KeyCode.W)))
+            if (Input.GetKeyUp(KeyCode.W))
             {
                 ani.SetBool("up", false);
             }
