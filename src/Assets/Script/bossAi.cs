@@ -11,7 +11,7 @@ public class bossAi : MonoBehaviourPunCallbacks
 
     float firstFatterntime = 2f;
     public bool up;
-    private float distancex;
+    private float distancey;
 
     public Vector3 position1;
     public Vector3 position2;
@@ -122,10 +122,10 @@ public class bossAi : MonoBehaviourPunCallbacks
 
         if (up == true)
         {
-            distancex = transform.position.y - position1.y;
-            if (distancex > -1f)
+            distancey = transform.position.y - position1.y;
+            if (distancey > -1f)
             {
-                transform.Translate(0, -distancex * Time.deltaTime, 0);
+                transform.Translate(0, -distancey * Time.deltaTime, 0);
             }
             else
             {
@@ -135,10 +135,10 @@ public class bossAi : MonoBehaviourPunCallbacks
 
         if (up == false)
         {
-            distancex = transform.position.y - position2.y;
-            if (distancex < 1f)
+            distancey = transform.position.y - position2.y;
+            if (distancey < 1f)
             {
-                transform.Translate(0, -distancex * Time.deltaTime, 0);
+                transform.Translate(0, -distancey * Time.deltaTime, 0);
             }
             else
             {
