@@ -9,7 +9,7 @@ public class bossAi : MonoBehaviourPunCallbacks
     public int currenthealth;
     public HealthBar healthBar;
 
-    float firstFatterntime = 2f;
+    float firstPatterntime = 2f;
     public bool up;
     private float distancey;
 
@@ -21,7 +21,7 @@ public class bossAi : MonoBehaviourPunCallbacks
     public GameObject guidebullet;
 
     int mode;
-    bool firstFatternDelay = false;
+    bool firstPatternDelay = false;
     List<GameObject> enemies = new List<GameObject>();
 
     float degree = 0;
@@ -62,12 +62,12 @@ public class bossAi : MonoBehaviourPunCallbacks
         mode = Random.Range(1, 4);
 
         Die();
-        if (firstFatternDelay == false)
+        if (firstPatternDelay == false)
         {
             if (!PhotonNetwork.IsMasterClient) return;
 
             print("gi");
-            firstFatternDelay = true;
+            firstPatternDelay = true;
 
             StartCoroutine(bossPattern());
         }
@@ -84,9 +84,9 @@ public class bossAi : MonoBehaviourPunCallbacks
 
     IEnumerator bossPattern()
     {
-        yield return new WaitForSeconds(firstFatterntime);
+        yield return new WaitForSeconds(firstPatterntime);
 
-        firstFatternDelay = false;
+        firstPatternDelay = false;
 
         if (mode == 1)
         {
