@@ -26,10 +26,10 @@ public class bossAi : MonoBehaviourPunCallbacks
 
     float degree = 0;
 
-    private float lowextreme;
+    private float lowestdistance;
     public GameObject lowest;
     public GameObject biggest;
-    private float biggestreme;
+    private float biggestdistance;
 
 
     void Awake()
@@ -170,7 +170,7 @@ public class bossAi : MonoBehaviourPunCallbacks
 
     void findclose()
     {
-        lowextreme = 1000;
+        lowestdistance = 1000;
         enemies = new List<GameObject>();
         Collider2D[] colliders = Physics2D.OverlapBoxAll(transform.position, new Vector2(1000f, 1000f), 0);
 
@@ -184,15 +184,15 @@ public class bossAi : MonoBehaviourPunCallbacks
         
         for (int i = 0; i < enemies.Count; i++)
         {
-            if (Vector2.Distance(transform.position, enemies[i].transform.position) < lowextreme)
+            if (Vector2.Distance(transform.position, enemies[i].transform.position) < lowestdistance)
             {
-                lowextreme = Vector2.Distance(transform.position, enemies[i].transform.position);
+                lowestdistance = Vector2.Distance(transform.position, enemies[i].transform.position);
                 lowest = enemies[i];
             }
             
         }
 
-        biggestreme = 0;
+        biggestdistance = 0;
         enemies = new List<GameObject>();
         foreach (Collider2D col in colliders)
         {
@@ -204,9 +204,9 @@ public class bossAi : MonoBehaviourPunCallbacks
         
         for (int i = 0; i < enemies.Count; i++)
         {
-            if (Vector2.Distance(transform.position, enemies[i].transform.position) > biggestreme)
+            if (Vector2.Distance(transform.position, enemies[i].transform.position) > biggestdistance)
             {
-                biggestreme = Vector2.Distance(transform.position, enemies[i].transform.position);
+                biggestdistance = Vector2.Distance(transform.position, enemies[i].transform.position);
                 biggest = enemies[i];
             }
         }
